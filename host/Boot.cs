@@ -1,4 +1,5 @@
 // Player settings, the install of the package and the registration of prefabs and scenes.
+using System;
 using System.IO;
 using System.IO.Compression;
 using UnityEngine;
@@ -44,14 +45,17 @@ public static class Boot
 	{
 		string apk = Path.Combine (Path.GetTempPath (), Application.identifier + ".apk");
 		string folder = Path.Combine (Player.projectFolder, "Assets", "StreamingAssets");
-		File.Delete (apk);
-		using (ZipArchive zip = ZipFile.Open (apk, ZipArchiveMode.Create)) {
+		// Written aside and moved in place, so a game already running keeps reading its own copy.
+		string part = apk + "." + Environment.ProcessId;
+		File.Delete (part);
+		using (ZipArchive zip = ZipFile.Open (part, ZipArchiveMode.Create)) {
 			if (Directory.Exists (folder)) {
 				foreach (string file in Directory.GetFiles (folder)) {
 					zip.CreateEntryFromFile (file, "assets/" + Path.GetFileName (file));
 				}
 			}
 		}
+		File.Move (part, apk, true);
 		Application.dataPath = apk;
 	}
 }

@@ -1,6 +1,8 @@
 // One test a job, driven from the start as a player would: scenes built by the host, taps, the back key and game time.
 using System;
 using System.Globalization;
+using System.IO;
+using System.IO.Compression;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -21,7 +23,7 @@ public class GameTests
 				Assert.Equal ("Partager", p.Text (Menu + "ButtonShare"));
 				Assert.Equal (260, CoinsHelper.getCoins ());
 				p.Launch ();
-				Assert.Equal ("260", p.Run ("wait 4", "show").Contains ("Canvas/TextCoins \"260\"") ? "260" : "?");
+				Assert.Contains ("Canvas/TextCoins \"260\"", p.Run ("wait 4", "show"));
 			}
 		} finally {
 			CultureInfo.CurrentUICulture = culture;
@@ -192,13 +194,23 @@ public class GameTests
 	public void MissingDatabaseRunsTheErrorPathAndTheGameGoesOn ()
 	{
 		using (Play p = new Play ()) {
-			Application.dataPath = p.folder + "/none.apk";
-			p.Run ("click Canvas/Levels/ButtonLevel1", "wait 0.1");
-			Assert.Equal ("GameScene", p.Scene);
-			Assert.DoesNotContain ("How much", p.Text ("Canvas/TextQuestion"));
-			p.Run ("back", "wait 0.1");
-			Assert.Equal ("MainScene", p.Scene);
-			Boot.Setup (false);
+			string installed = Application.dataPath;
+			try {
+				Application.dataPath = p.folder + "/package.apk";
+				File.Copy (installed, Application.dataPath);
+				using (ZipArchive zip = ZipFile.Open (Application.dataPath, ZipArchiveMode.Update)) {
+					zip.GetEntry ("assets/EN.zip").Delete ();
+				}
+				string printed = p.Run ("click Canvas/Levels/ButtonLevel1", "wait 0.1");
+				Assert.Equal ("GameScene", p.Scene);
+				Assert.Contains ("Database not in Persistent path", printed);
+				Assert.DoesNotContain ("Database written", printed);
+				Assert.DoesNotContain (";", DataBaseAccess.getPreguntaActual ());
+				p.Run ("back", "wait 0.1");
+				Assert.Equal ("MainScene", p.Scene);
+			} finally {
+				Application.dataPath = installed;
+			}
 		}
 	}
 

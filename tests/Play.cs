@@ -160,6 +160,7 @@ public class Play : IDisposable
 
 	public void Dispose ()
 	{
+		served.Clear ();
 		Player.Reset ();
 		Console.SetOut (console);
 		if (Directory.Exists (folder)) {
