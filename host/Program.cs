@@ -13,5 +13,8 @@ public static class Program
 		string line;
 		while (!Player.hasQuit && (line = Console.ReadLine ()) != null && Commands.Run (line)) {
 		}
+		if (!Player.hasQuit) {
+			Application.Quit ();
+		}
 	}
 }

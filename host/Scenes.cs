@@ -32,7 +32,7 @@ public static class Scenes
 		Img (c, "ButtonShop", typeof (ButtonPressEventTrigger)).GetComponent<ButtonPressEventTrigger> ().SceneName = "Shop";
 
 		PlayGames pg = Make ("PlayGames", c, typeof (PlayGames)).GetComponent<PlayGames> ();
-		pg.buttonSignIn = Btn (pg.transform, "ButtonSignIn", "Sign in").gameObject;
+		pg.buttonSignIn = Btn (pg.transform, "ButtonSignIn", null).gameObject;
 		pg.panelIsSignIn = Make ("PanelSignIn", pg.transform);
 		pg.panelIsSignIn.SetActive (false);
 		Btn (pg.panelIsSignIn.transform, "ButtonLeaderBoard", null);
@@ -126,8 +126,8 @@ public static class Scenes
 			typeof (CanvasGame).GetField ("buttonAnswer" + (n + 1)).SetValue (game, answer);
 		}
 		Btn (c, "ButtonHelp50", "50/50", game.buttonClickHelp50);
-		Btn (c, "ButtonNewQuestion", "New question", game.buttonClickNewPregunta);
-		Btn (c, "ButtonReport", "Report", game.buttonClickReportQuestion);
+		Btn (c, "ButtonNewQuestion", null, game.buttonClickNewPregunta);
+		Btn (c, "ButtonReport", null, game.buttonClickReportQuestion);
 		Coins (c);
 		Back (c, true);
 	}
@@ -145,10 +145,10 @@ public static class Scenes
 		// One label: CanvasFinish writes "+10" in textCoins and each coin counts textCoinDown down.
 		finish.textCoins = finish.textCoinDown = Paquet (c, out finish.paquetCoin, out finish.coinsNewCoins);
 		finish.coinEffectPref = Resources.Load<GameObject> ("Coin");
-		Btn (c, "ButtonLeaderBoard", "Leaderboard", finish.openLeaderBoard);
-		Btn (c, "ButtonAchievements", "Achievements", finish.openAchivements);
-		Btn (c, "ButtonShare", "Share", finish.sharePoints);
-		Btn (c, "ButtonNext", "Next", finish.buttonClickSiguiente);
+		Btn (c, "ButtonLeaderBoard", null, finish.openLeaderBoard);
+		Btn (c, "ButtonAchievements", null, finish.openAchivements);
+		Tag (Btn (c, "ButtonShare", string.Empty, finish.sharePoints), "share");
+		Btn (c, "ButtonNext", null, finish.buttonClickSiguiente);
 		finish.coinsUpMeter = Coins (c);
 		Back (c, true);
 	}

@@ -62,6 +62,27 @@ namespace UnityEngine
 				}
 			}
 			routines.RemoveAll(c => c.done);
+			DestroyQueued();
+			if (pendingScene != null) {
+				// A new scene's Starts and destroys run before anything else can look at it, as before Unity's first frame of it.
+				LoadScene();
+				RunStarts();
+				DestroyQueued();
+			}
+			backDown = false;
+		}
+
+		static void DestroyRoots()
+		{
+			foreach (GameObject go in objects.ToArray()) {
+				if (go.transform.parent == null) {
+					DestroyNow(go);
+				}
+			}
+		}
+
+		static void DestroyQueued()
+		{
 			while (doomed.Count > 0) {
 				Object[] list = doomed.ToArray();
 				doomed.Clear();
@@ -69,12 +90,6 @@ namespace UnityEngine
 					DestroyNow(o);
 				}
 			}
-			if (pendingScene != null) {
-				// A new scene's Starts run before anything else can look at it, as before Unity's first frame of it.
-				LoadScene();
-				RunStarts();
-			}
-			backDown = false;
 		}
 
 		static void RunStarts()
@@ -107,11 +122,7 @@ namespace UnityEngine
 		/// forgets the PlayerPrefs cache. Registered scenes and prefabs stay.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in objects.ToArray()) {
-				if (go.transform.parent == null) {
-					DestroyNow(go);
-				}
-			}
+			DestroyRoots();
 			objects.Clear();
 			routines.Clear();
 			starts.Clear();
@@ -393,7 +404,7 @@ namespace UnityEngine
 			return copy;
 		}
 
-		/// <summary>OnApplicationQuit to every live behaviour, then the quit flag.</summary>
+		/// <summary>OnApplicationQuit to every live behaviour, then every object is destroyed (OnDisable), then the quit flag.</summary>
 		internal static void Quit()
 		{
 			foreach (GameObject go in objects.ToArray()) {
@@ -403,6 +414,7 @@ namespace UnityEngine
 					}
 				}
 			}
+			DestroyRoots();
 			hasQuit = true;
 		}
 	}
