@@ -65,7 +65,6 @@ namespace GoogleMobileAds.Api {
 	public class InterstitialAd {
 		private bool loaded = false;
 
-		public event EventHandler<EventArgs> OnAdLoaded;
 		public event EventHandler<EventArgs> OnAdOpening;
 
 		public InterstitialAd (string adUnitId) {
@@ -73,9 +72,6 @@ namespace GoogleMobileAds.Api {
 
 		public void LoadAd (AdRequest request) {
 			loaded = true;
-			if (OnAdLoaded != null) {
-				OnAdLoaded (this, EventArgs.Empty);
-			}
 		}
 
 		public bool IsLoaded () {

@@ -259,11 +259,10 @@ namespace UnityEngine
 	}
 
 	/// <summary>Serves the host's registered prefabs, and files from the project's Assets/**/Resources/ folders by
-	/// name without extension: text files as TextAsset, .png as Texture2D or Sprite.</summary>
+	/// name without extension: .txt as TextAsset, .png as Texture2D or Sprite.</summary>
 	public static class Resources
 	{
 		static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
-		static readonly string[] textExtensions = { ".txt", ".json", ".csv", ".bytes" };
 
 		/// <summary>Builds a prefab asset: its objects are in no scene, get no lifecycle and survive scene loads.</summary>
 		public static GameObject RegisterPrefab(string name, Func<GameObject> build)
@@ -313,10 +312,8 @@ namespace UnityEngine
 					sprite.name = name;
 					return sprite;
 				}
-				foreach (string ext in textExtensions) {
-					if (File.Exists(file + ext) && systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) {
-						return new TextAsset(File.ReadAllText(file + ext)) { name = name };
-					}
+				if (File.Exists(file + ".txt") && systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) {
+					return new TextAsset(File.ReadAllText(file + ".txt")) { name = name };
 				}
 			}
 			return null;
