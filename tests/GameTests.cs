@@ -395,4 +395,15 @@ public class GameTests
 			Assert.Contains ("TTS: speak Compartir", p.Run ("wait 0.1"));
 		}
 	}
+
+	[Fact]
+	public void MoreGamesListIsDownloadedAndLoggedInDebug ()
+	{
+		Play.served ["CADEVLIB/moregames/games.txt"] = "Word Puzzle\nMaths Race";
+		using (Play p = new Play (true)) {
+			string printed = string.Empty;
+			p.Until (() => (printed += p.Run ()).Contains ("Maths Race"));
+			Assert.Contains ("Word Puzzle", printed);
+		}
+	}
 }
