@@ -24,6 +24,7 @@ public class Appear : MonoBehaviour
 	void OnEnable ()
 	{
 		transform.localPosition = startPos + distance;
+		move = false;
 		StartCoroutine (iMove (delay));
 	}
 

@@ -36,6 +36,7 @@ public class CanvasFinish : MonoBehaviour {
     void OnDisable()
     {
         CoinsHelper.upCoins(finishCoins - CoinsHelper.getCoins());
+        finishCoins = 0;
     }
 
     // Use this for initialization

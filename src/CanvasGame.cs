@@ -126,7 +126,7 @@ public class CanvasGame : MonoBehaviour
 	// Update is called once per frame
 	void Update () {
         // enterFinish makes a timeout call finish at most once per scene, however many frames
-        // isTimeFinish reads true.
+        // isTimeFinish reads true, and not at all once an answer has been tapped.
         if (timer.isTimeFinish && !enterFinish)
         {
             enterFinish = true;
@@ -153,6 +153,7 @@ public class CanvasGame : MonoBehaviour
         if (isGameOver)
         {
             isGameOver = false;
+            enterFinish = true;
             Logs.info("correctAnswer " + (num == correctAnswer));
             // This must be read before num is replaced below. For a timeout, -1 never equals an
             // index 0–3, so a timeout always counts as wrong.
@@ -336,10 +337,14 @@ public class CanvasGame : MonoBehaviour
 
     /// <summary>
     /// Swaps in another question at the same level for 20 coins and re-enables all four answers,
-    /// which undoes a 50/50 hint. The timer is not touched.
+    /// which undoes a 50/50 hint. The timer is not touched. It does nothing once an answer is tapped.
     /// </summary>
     public void buttonClickNewPregunta()
     {
+        if (!isGameOver)
+        {
+            return;
+        }
         if (CoinsHelper.haveCoins(priceAjuda))
         {
             CoinsHelper.downCoins(priceAjuda);

@@ -30,6 +30,7 @@ public class DailyCoinsManager :  MonoBehaviour{
 		// Adds whatever the coin animation had not delivered yet; with no bonus the difference is
 		// not positive and upCoins ignores it.
 		CoinsHelper.upCoins (finishCoins - CoinsHelper.getCoins ());
+		finishCoins = 0;
 	}
  
 	public void saveTicks()

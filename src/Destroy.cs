@@ -14,7 +14,7 @@ public class Destroy : MonoBehaviour {
     IEnumerator destroy()
     {
         yield return new WaitForSeconds(seconds);
-        Destroy(this);
+        Destroy(gameObject);
     }
 	
 	// Update is called once per frame

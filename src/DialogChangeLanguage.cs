@@ -32,11 +32,13 @@ public class DialogChangeLanguage : MonoBehaviour {
     void OnEnable() {
         buttons = gridLayout.GetComponentsInChildren<Button>();
         setFlag();
+        ButtonLanguage.onClick.RemoveAllListeners();
         ButtonLanguage.onClick.AddListener(() => {
             showDialog();
         });
         for (int i = 0; i < buttons.Length; i++) {
             int iCopy = i;
+            buttons[i].onClick.RemoveAllListeners();
             buttons[i].onClick.AddListener(() =>
             {
                 setButtonAction(idiomes[iCopy].idiomaID);

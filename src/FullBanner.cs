@@ -93,7 +93,7 @@ public class FullBanner : MonoBehaviour
 		}
 		if (! adUnitId.Equals (string.Empty)) {
 			interstitial = new InterstitialAd (adUnitId);
-			interstitial.OnAdOpening += HandleInterstitialOpened;
+			interstitial.OnAdClosed += HandleInterstitialClosed;
 			interstitial.LoadAd (createAdRequest ());
 		}
 	}
@@ -108,7 +108,7 @@ public class FullBanner : MonoBehaviour
 		return adBuilder.Build ();
 	}
 
-	public void HandleInterstitialOpened (object sender, EventArgs args)
+	public void HandleInterstitialClosed (object sender, EventArgs args)
 	{
 		LoadInterstitialAdmob ();
 	}

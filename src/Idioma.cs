@@ -83,6 +83,7 @@ public class Idioma : MonoBehaviour
 
 		if (res != null) {
 
+			translations.Clear ();
 			StringReader sr = new StringReader (res.text);
 			string line = sr.ReadLine ();
 

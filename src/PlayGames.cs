@@ -386,6 +386,7 @@ public class PlayGames : MonoBehaviour
 				Texture2D savedImage = getScreenshot ();
 				if (savedImage != null) {
 					byte[] pngData = savedImage.EncodeToPNG ();
+					Destroy (savedImage);
 					builder = builder.WithUpdatedPngCoverImage (pngData);
 				}
 				SavedGameMetadataUpdate updatedMetadata = builder.Build ();
@@ -406,9 +407,9 @@ public class PlayGames : MonoBehaviour
 	public static Texture2D getScreenshot ()
 	{
 		Texture2D screenImage = new Texture2D (1024, 700);
-		// Reads a strip as wide as the screen and width × 700 / 1024 tall. At 1024 pixels wide,
-		// that fills the 1024 × 700 texture exactly.
-		screenImage.ReadPixels (new Rect (0, 0, Screen.width, Screen.width * 700f / 1024), 0, 0);
+		// Reads the lower left of the screen, at most 1024 × 700, so it fits both the screen and
+		// the texture.
+		screenImage.ReadPixels (new Rect (0, 0, Math.Min (Screen.width, 1024), Math.Min (Screen.height, 700)), 0, 0);
 		return screenImage;
 	}
 

@@ -26,7 +26,7 @@ public class Timer : MonoBehaviour {
 		pause();
 	}
 
-	private bool changecolor;
+	private bool changecolor = true;
 	/// <summary>
 	/// If changecolor is True the TimeBar changes to Red
 	/// to alert the user when it gets to 10%
@@ -135,7 +135,7 @@ public class Timer : MonoBehaviour {
 	/// <returns>The miliseconds to finish.</returns>
 	public int getMilisToFinish()
 	{
-		return getSecondsToFinish ()*1000 + Mathf.Abs ((int)miliseconds);
+		return getSecondsToFinish ()*1000 - (int)miliseconds*10;
 	}
 
 
@@ -174,6 +174,6 @@ public class Timer : MonoBehaviour {
 	}
 
 	public void setBackgroundColor (Color c) {
-		timeBar.GetComponentInChildren<Image>().color = c;
+		timeBar.GetComponentsInChildren<Image>()[1].color = c;
 	}
 }

@@ -153,6 +153,7 @@ public class Util : MonoBehaviour{
 			ss.Apply();
 			
 			byte[] dataToSave =  ss.EncodeToPNG();
+			Destroy(ss);
 			string destination = Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
 			File.WriteAllBytes(destination, dataToSave);
 
@@ -167,7 +168,7 @@ public class Util : MonoBehaviour{
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), txt + " " + getDownloadLink()); 
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), getDownloadLink()); 
-			intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+			intentObject.Call<AndroidJavaObject>("setType", "image/png");
 			
 			
 			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
@@ -207,7 +208,7 @@ public class Util : MonoBehaviour{
 	/// </summary>
 	public static void screenOff(){
 
-		Screen.sleepTimeout = 1;
+		Screen.sleepTimeout = SleepTimeout.SystemSetting;
 	}
 	
 	/// <summary>

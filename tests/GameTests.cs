@@ -109,7 +109,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void TimeoutCountsAsWrong ()
+	public void TimeoutCountsAsWrongButNotAfterATap ()
 	{
 		using (Play p = new Play ()) {
 			p.Run ("click Canvas/Levels/ButtonLevel1", "wait 29");
@@ -117,6 +117,11 @@ public class GameTests
 			p.Run ("wait 5");
 			Assert.Equal ("2/10", p.Text ("Canvas/TextNivell"));
 			Assert.Equal ("0", p.Text ("Canvas/TextCorrectes"));
+			Assert.Equal ("1", p.Text ("Canvas/TextInCorrectes"));
+			p.Run ("wait 28");
+			p.Answer (true);
+			Assert.Equal ("3/10", p.Text ("Canvas/TextNivell"));
+			Assert.Equal ("1", p.Text ("Canvas/TextCorrectes"));
 			Assert.Equal ("1", p.Text ("Canvas/TextInCorrectes"));
 		}
 	}
@@ -153,6 +158,11 @@ public class GameTests
 			Assert.Equal (4, Array.FindAll (p.Answers (), a => a != null).Length);
 			Assert.Equal (220, CoinsHelper.getCoins ());
 			Assert.Equal ("1/10", p.Text ("Canvas/TextNivell"));
+			string question = p.Text ("Canvas/TextQuestion");
+			p.Run ("click Canvas/Answers/ButtonAnswer1", "wait 0.5", "click Canvas/ButtonNewQuestion");
+			Assert.Equal (question, p.Text ("Canvas/TextQuestion"));
+			Assert.Equal (220, CoinsHelper.getCoins ());
+			p.Run ("wait 3");
 			CoinsHelper.saveCoins (0);
 			Assert.Contains ("\"You don't have enough coins\"", p.Run ("click Canvas/ButtonNewQuestion", "show"));
 		}
@@ -289,8 +299,11 @@ public class GameTests
 	public void BackKeyReturnsToTheMenuAndQuitsFromIt ()
 	{
 		using (Play p = new Play ()) {
-			p.Run ("click Canvas/Levels/ButtonLevel1", "wait 0.1", "back", "wait 0.1");
+			p.Run ("click Canvas/Levels/ButtonLevel1", "wait 0.1");
+			Assert.Equal (SleepTimeout.NeverSleep, Screen.sleepTimeout);
+			p.Run ("back", "wait 0.1");
 			Assert.Equal ("MainScene", p.Scene);
+			Assert.Equal (SleepTimeout.SystemSetting, Screen.sleepTimeout);
 			Assert.False (Player.hasQuit);
 			p.Run ("back");
 			Assert.True (Player.hasQuit);

@@ -65,7 +65,7 @@ namespace GoogleMobileAds.Api {
 	public class InterstitialAd {
 		private bool loaded = false;
 
-		public event EventHandler<EventArgs> OnAdOpening;
+		public event EventHandler<EventArgs> OnAdClosed;
 
 		public InterstitialAd (string adUnitId) {
 		}
@@ -82,8 +82,9 @@ namespace GoogleMobileAds.Api {
 			if (loaded) {
 				loaded = false;
 				Debug.Log ("Ad: interstitial shown");
-				if (OnAdOpening != null) {
-					OnAdOpening (this, EventArgs.Empty);
+				// Nothing is drawn, so the shown ad is closed at once.
+				if (OnAdClosed != null) {
+					OnAdClosed (this, EventArgs.Empty);
 				}
 			}
 		}
