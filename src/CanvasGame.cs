@@ -366,7 +366,8 @@ public class CanvasGame : MonoBehaviour
 
         string[] questionOld2 = DataBaseAccess.getPreguntaActual().Split(';');
 
-        Util.SendEmail("2- " + questionOld[1] + "\r\n\r\n1- " + questionOld2[1] + "\r\n");
+        // Before any earlier question was saved, questionOld holds one empty field.
+        Util.SendEmail("2- " + (questionOld.Length > 1 ? questionOld[1] : string.Empty) + "\r\n\r\n1- " + questionOld2[1] + "\r\n");
     }
 
     #endregion -- Updater -----------------

@@ -173,6 +173,7 @@ public class GameTests
 	{
 		using (Play p = new Play ()) {
 			p.Run ("click Canvas/Levels/ButtonLevel1", "wait 0.1");
+			Assert.Contains (Uri.EscapeDataString (p.Text ("Canvas/TextQuestion")), p.Run ("click Canvas/ButtonReport"));
 			p.Answer (true);
 			string question = Uri.EscapeDataString (p.Text ("Canvas/TextQuestion").Substring (0, 11));
 			string mail = p.Run ("click Canvas/ButtonReport");
