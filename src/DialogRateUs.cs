@@ -23,7 +23,7 @@ public class DialogRateUs : MonoBehaviour
             }
 
             if (getLaunchCount() >= LAUNCH_UNTIL_PROMPT) {
-                if (GetCurrentUnixTimestampMillis() >= getFirtsLaunch() + daysToMilis() && !DialogNotification.shaMostrat) {
+                if (GetCurrentUnixTimestampSeconds() >= getFirtsLaunch() + daysToSeconds() && !DialogNotification.shaMostrat) {
                     DialogNotification.shaMostrat = true;
                     body.SetActive(true);
                     buttonRateNow = body.transform.Find("ImageBackground/Buttons/ButtonRateNow").GetComponent<Button>();
@@ -46,7 +46,7 @@ public class DialogRateUs : MonoBehaviour
         }
     }
 
-    public long GetCurrentUnixTimestampMillis()
+    public long GetCurrentUnixTimestampSeconds()
     {
         return (long)(DateTime.UtcNow - UnixEpoch).TotalSeconds;
     }
@@ -63,7 +63,7 @@ public class DialogRateUs : MonoBehaviour
 
     void saveFirtsLaunch()
     {
-        PlayerPrefs.SetFloat("FirtsLaunch", (float)GetCurrentUnixTimestampMillis());
+        PlayerPrefs.SetFloat("FirtsLaunch", GetCurrentUnixTimestampSeconds());
     }
 
     float getFirtsLaunch()
@@ -86,7 +86,7 @@ public class DialogRateUs : MonoBehaviour
         return PlayerPrefs.GetInt("LaunchCount1", 0);
     }
 
-    long daysToMilis()
+    long daysToSeconds()
     {
         return DAYS_UNTIL_PROMPT * 24 * 60 * 60;
     }
