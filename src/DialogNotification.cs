@@ -77,20 +77,20 @@ public class DialogNotification : MonoBehaviour
         }
 		try{
 			string[] infor = getSplitInformation();
-	        string title = infor[0].Trim();
+	        string message_id = infor[0].Trim();
 			int MESSAGE_TYPE = Convert.ToInt16(infor[1].Trim());
 			float min_version = (float)Convert.ToDouble(infor[2].Trim());
 			float max_version = (float)Convert.ToDouble(infor[3].Trim());		
 			string language = infor[4].Trim();
 			string package = infor[5].Trim();
             string namePhoto = infor[6].Trim();
-			string message_id = infor[7].Trim();
+			string missatge = infor[7].Trim();
             if (Idioma.getIdioma().Equals("fr")){
-                message_id = infor[8].Trim();
+                missatge = infor[8].Trim();
             }
             else if (Idioma.getIdioma().Equals("es"))
             {
-                message_id = infor[9].Trim();
+                missatge = infor[9].Trim();
             }
 	
 			float currentVersion = (float)Convert.ToDouble(Application.version);
@@ -98,7 +98,7 @@ public class DialogNotification : MonoBehaviour
 			if (currentVersion >= min_version && currentVersion <= max_version){
 				if (isLanguageCorrect(language)){
                     showLogError("Dialog es crea missatge llengua: " + language);
-                    create(MESSAGE_TYPE, Application.productName, message_id, package, title, namePhoto);
+                    create(MESSAGE_TYPE, Application.productName, missatge, package, message_id, namePhoto);
 				}else{
                     showLogError("Dialog No Created No lenguage correct: " + language);
 				}
@@ -152,7 +152,7 @@ public class DialogNotification : MonoBehaviour
 
     private string getURL(bool isZenberioMsg)
     {
-        string uRL = string.Empty;
+        string url = string.Empty;
         string FILE = FILE_ANDROID;
         if (Platform.isIPhone())
         {
@@ -160,14 +160,14 @@ public class DialogNotification : MonoBehaviour
         }
         if (isZenberioMsg)
         {
-            uRL = URL + "/" + ZENBERIO_FOLDER + "/" + FILE;
+            url = URL + "/" + ZENBERIO_FOLDER + "/" + FILE;
         }
         else
         {
-            uRL = (URL + "/" + Application.identifier + "/" + FILE);
+            url = (URL + "/" + Application.identifier + "/" + FILE);
         }
-        showLog("PATH: " + uRL);
-        return uRL;
+        showLog("PATH: " + url);
+        return url;
     }
 
     void create(int MESSAGE_TYPE, string title, string missatge, string package, string message_id, string namePhoto)
