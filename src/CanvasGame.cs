@@ -328,7 +328,7 @@ public class CanvasGame : MonoBehaviour
         
         // Integer Random.Range excludes its maximum, giving an index from 0 to Count - 1. The > 2
         // check in buttonClickHelp50 keeps the list non-empty.
-        int num = arrayButtons[(int)Mathf.Floor(Random.Range(0, arrayButtons.Count))];
+        int num = arrayButtons[Random.Range(0, arrayButtons.Count)];
 
         Logs.warn("la resposta correcte " + correctAnswer + " trec la resposta " + num);
 

@@ -83,8 +83,7 @@ public class GamePref : MonoBehaviour
 
     public static void saveEsVip(bool esVip)
     {
-        int val = esVip ? 1  : 0;
-        PlayerPrefs.SetInt("es_vip2", val);
+        PlayerPrefs.SetInt("es_vip2", esVip ? 1 : 0);
     }
 
     public static bool isVip()

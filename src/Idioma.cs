@@ -58,7 +58,7 @@ public class Idioma : MonoBehaviour
 
 		// The language is saved first because saving rebuilds the table that setLenguage reads.
 		// Only active objects are found here; inactive ones refresh through OnEnable.
-		Text[] data = GameObject.FindObjectsOfType<Text> () as Text[];
+		Text[] data = GameObject.FindObjectsOfType<Text> ();
 		foreach (var texto in data) {
 			if (texto.GetComponent<TextScript> () != null) {
 				texto.GetComponent<TextScript> ().setLenguage ();
@@ -67,7 +67,7 @@ public class Idioma : MonoBehaviour
 
 		// Buttons are searched too, since a TextScript on a button writes to the Text in its
 		// child.
-		Button[] datah = GameObject.FindObjectsOfType<Button> () as Button[];
+		Button[] datah = GameObject.FindObjectsOfType<Button> ();
 		foreach (var texto in datah) {
 			if (texto.GetComponent<TextScript> () != null) {
 				texto.GetComponent<TextScript> ().setLenguage ();

@@ -25,7 +25,7 @@ public class ReadMoreGames : MonoBehaviour {
 	IEnumerator CopyToLocal(WWW resultFromServer)
 	{
 		yield return resultFromServer;
-		string[] information = resultFromServer.text.ToString().Split('\n');
+		string[] information = resultFromServer.text.Split('\n');
         for (int i = 0; i < information.Length; i++) {
             Logs.info(information[i]);
         }

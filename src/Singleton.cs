@@ -11,7 +11,7 @@ public class Singleton<T>: MonoBehaviour where T : Singleton<T> {
 	private static T _mInstance;
 	protected static Singleton<T> mInstance { 
 		get {
-			if (!(bool)_mInstance) {
+			if (!_mInstance) {
 				T[] managers = FindObjectsOfType(typeof(T)) as T[];
 				
 				if (managers.Length != 0) {

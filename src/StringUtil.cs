@@ -102,7 +102,7 @@ public class StringUtil {
 			Debug.LogError ("text == null");
 			return string.Empty;
 		}
-		return text.text.ToString();
+		return text.text;
 	}
 
 	public static int Count(string txt,string txtToCount)
