@@ -67,10 +67,10 @@ public class Idioma : MonoBehaviour
 
 		// Buttons are searched too, since a TextScript on a button writes to the Text in its
 		// child.
-		Button[] datah = GameObject.FindObjectsOfType<Button> ();
-		foreach (var texto in datah) {
-			if (texto.GetComponent<TextScript> () != null) {
-				texto.GetComponent<TextScript> ().setLenguage ();
+		Button[] buttons = GameObject.FindObjectsOfType<Button> ();
+		foreach (var button in buttons) {
+			if (button.GetComponent<TextScript> () != null) {
+				button.GetComponent<TextScript> ().setLenguage ();
 			}
 		}
 	}
